@@ -1,0 +1,54 @@
+using System.Xml;
+using System.Xml.Serialization;
+using System.Text;
+
+namespace WinRT.Serialization
+{
+	public class Helper
+	{
+		/// <summary>
+		/// Writes T as indented XML in the system default encoding; any failure returns false.
+		/// </summary>
+		public static bool Save<T>( T Objects, string configName )
+		{
+			try
+			{
+				XmlSerializer writer = new XmlSerializer( typeof( T ) );
+				// The file is replaced if it already exists.
+				XmlTextWriter textWriter = new XmlTextWriter( configName , Encoding.Default );
+                textWriter.Formatting = Formatting.Indented;
+				writer.Serialize( textWriter , Objects );
+				textWriter.Flush();
+				textWriter.Close();
+				return true;
+			}
+			catch
+			{	
+				return false;
+			}
+		}
+		/// <summary>
+		/// Returns default(T) when the file is missing or can't be read as T.
+		/// </summary>
+		public static T Load<T>( string configName )
+		{
+			try
+			{
+				XmlSerializer writer = new XmlSerializer( typeof( T ) );
+				XmlTextReader textWriter = new XmlTextReader( configName );
+				// Clearing the resolver keeps the reader from fetching external DTDs or entities.
+				textWriter.XmlResolver = null;
+                
+				T objects = (T)writer.Deserialize(textWriter);
+
+                textWriter.Close();
+
+				return objects;
+			}
+			catch
+			{
+				return default(T);
+			}
+		}
+	}
+}
