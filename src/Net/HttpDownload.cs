@@ -12,9 +12,10 @@ namespace WinRT.Net
 		/// </summary>
 		public static string HttpGet( string url )
 		{
+			WebResponse response = null;
 			try
 			{
-				WebResponse response = GetResponse(url);
+				response = GetResponse(url);
 				// A null response means a web or IO error was already swallowed.
 				if( response == null )return "";
 				
@@ -29,6 +30,11 @@ namespace WinRT.Net
 			{
 				// Callers can't tell an error from an empty page.
 				return "";
+			}
+			finally
+			{
+				// Releases the connection when reading the body fails.
+				if( response != null ) response.Close();
 			}
 		}
 

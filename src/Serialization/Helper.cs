@@ -11,11 +11,12 @@ namespace WinRT.Serialization
 		/// </summary>
 		public static bool Save<T>( T Objects, string configName )
 		{
+			XmlTextWriter textWriter = null;
 			try
 			{
 				XmlSerializer writer = new XmlSerializer( typeof( T ) );
 				// The file is replaced if it already exists.
-				XmlTextWriter textWriter = new XmlTextWriter( configName , Encoding.Default );
+				textWriter = new XmlTextWriter( configName , Encoding.Default );
                 textWriter.Formatting = Formatting.Indented;
 				writer.Serialize( textWriter , Objects );
 				textWriter.Flush();
@@ -26,16 +27,22 @@ namespace WinRT.Serialization
 			{	
 				return false;
 			}
+			finally
+			{
+				// Closing here too releases the file when serialization fails partway.
+				if( textWriter != null ) textWriter.Close();
+			}
 		}
 		/// <summary>
 		/// Returns default(T) when the file is missing or can't be read as T.
 		/// </summary>
 		public static T Load<T>( string configName )
 		{
+			XmlTextReader textWriter = null;
 			try
 			{
 				XmlSerializer writer = new XmlSerializer( typeof( T ) );
-				XmlTextReader textWriter = new XmlTextReader( configName );
+				textWriter = new XmlTextReader( configName );
 				// Clearing the resolver keeps the reader from fetching external DTDs or entities.
 				textWriter.XmlResolver = null;
                 
@@ -48,6 +55,10 @@ namespace WinRT.Serialization
 			catch
 			{
 				return default(T);
+			}
+			finally
+			{
+				if( textWriter != null ) textWriter.Close();
 			}
 		}
 	}
