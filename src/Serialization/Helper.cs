@@ -14,11 +14,11 @@ namespace WinRT.Serialization
 			XmlTextWriter textWriter = null;
 			try
 			{
-				XmlSerializer writer = new XmlSerializer( typeof( T ) );
+				XmlSerializer serializer = new XmlSerializer( typeof( T ) );
 				// The file is replaced if it already exists.
 				textWriter = new XmlTextWriter( configName , Encoding.Default );
                 textWriter.Formatting = Formatting.Indented;
-				writer.Serialize( textWriter , Objects );
+				serializer.Serialize( textWriter , Objects );
 				textWriter.Flush();
 				textWriter.Close();
 				return true;
@@ -38,17 +38,17 @@ namespace WinRT.Serialization
 		/// </summary>
 		public static T Load<T>( string configName )
 		{
-			XmlTextReader textWriter = null;
+			XmlTextReader textReader = null;
 			try
 			{
-				XmlSerializer writer = new XmlSerializer( typeof( T ) );
-				textWriter = new XmlTextReader( configName );
+				XmlSerializer serializer = new XmlSerializer( typeof( T ) );
+				textReader = new XmlTextReader( configName );
 				// Clearing the resolver keeps the reader from fetching external DTDs or entities.
-				textWriter.XmlResolver = null;
+				textReader.XmlResolver = null;
                 
-				T objects = (T)writer.Deserialize(textWriter);
+				T objects = (T)serializer.Deserialize(textReader);
 
-                textWriter.Close();
+                textReader.Close();
 
 				return objects;
 			}
@@ -58,7 +58,7 @@ namespace WinRT.Serialization
 			}
 			finally
 			{
-				if( textWriter != null ) textWriter.Close();
+				if( textReader != null ) textReader.Close();
 			}
 		}
 	}
