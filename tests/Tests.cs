@@ -91,6 +91,7 @@ namespace WinRT.Tests
 		{
 			string file = Path.GetTempFileName();
 			Assert.False( Helper.Save( new AssemblyList(), Path.Combine( file + ".missing", "list.xml" ) ) );
+			Assert.False( Helper.Save( new AssemblyList(), "/dev/full" ) );
 			File.WriteAllText( file, "not xml" );
 			Assert.Null( Helper.Load<AssemblyList>( file ) );
 			File.Delete( file );

@@ -29,8 +29,9 @@ namespace WinRT.Serialization
 			}
 			finally
 			{
-				// Closing here too releases the file when serialization fails partway.
-				if( textWriter != null ) textWriter.Close();
+				// Closing here too releases the file when serialization fails partway;
+				// a close that fails as well still leaves Save returning false.
+				try { if( textWriter != null ) textWriter.Close(); } catch { }
 			}
 		}
 		/// <summary>
